@@ -43,6 +43,7 @@ namespace solmeLio
 			this.SceanParam.fColor = Color.HotPink;
 			this.SceanParam.bColor = Color.Black;
 			this.SceanParam.bOpacity = 150;
+			this.SceanParam.fOpacity = 100;
 			this.SceanParam.FontSize = 8;
 
 			this.LeftLimit = 0f;
