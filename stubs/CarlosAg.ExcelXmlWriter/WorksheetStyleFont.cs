@@ -1,0 +1,11 @@
+// Stand-in for the CarlosAg.ExcelXmlWriter library, which no registry here serves: written from
+// the calls that solmeLio's arDatagridView.SaveExcelXML makes, not from the library itself.
+namespace CarlosAg.ExcelXmlWriter
+{
+    public class WorksheetStyleFont
+    {
+        public string FontName { get; set; }
+        public int Size { get; set; }
+        public bool Bold { get; set; }
+    }
+}
