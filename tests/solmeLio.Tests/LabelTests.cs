@@ -107,11 +107,15 @@ namespace solmeLio.Tests
         [Fact]
         public void IndiOnOff_paints_the_pair_of_its_value()
         {
-            var lamp = new arIndiOnOff { Size = new Size(60, 30) };
+            var lamp = new arIndiOnOff { Size = new Size(60, 30), BackColorOn2 = Color.Blue, BackColorOff2 = Color.Red };
             lamp.Value = true;
-            Assert.True(Ui.Near(Ui.Look(lamp).GetPixel(1, 1), Color.Lime, 30));
+            Bitmap on = Ui.Look(lamp);
+            Assert.True(Ui.Near(on.GetPixel(1, 1), Color.Lime, 30));
+            Assert.True(Ui.Near(on.GetPixel(57, 27), Color.Blue, 30));
             lamp.Value = false;
-            Assert.True(Ui.Near(Ui.Look(lamp).GetPixel(1, 1), Color.Gray, 30));
+            Bitmap off = Ui.Look(lamp);
+            Assert.True(Ui.Near(off.GetPixel(1, 1), Color.Gray, 30));
+            Assert.True(Ui.Near(off.GetPixel(57, 27), Color.Red, 30));
         }
 
         [Fact]
@@ -166,7 +170,7 @@ namespace solmeLio.Tests
             {
                 new StepBar.StepDef { Title = "W" },
                 new StepBar.StepDef { Title = "W", ActiveState = StepBar.eActiveState.ActiveColor, ActiveColor = Color.Blue },
-                new StepBar.StepDef { Title = "", DeActiveColor = Color.Maroon }
+                new StepBar.StepDef { Title = "W", DeActiveColor = Color.Maroon }
             };
             Bitmap bmp = Ui.Look(bar);
             Assert.True(Ui.Near(bmp.GetPixel(10, 10), Color.DimGray, 0));
@@ -174,7 +178,7 @@ namespace solmeLio.Tests
             Assert.True(Ui.Near(bmp.GetPixel(210, 10), Color.Maroon, 0));
             Assert.True(Ui.Count(bmp, new Rectangle(2, 2, 96, 40), Color.White) > 10);
             Assert.True(Ui.Count(bmp, new Rectangle(102, 2, 96, 40), Color.White) > 10);
-            Assert.Equal(0, Ui.Count(bmp, new Rectangle(202, 2, 96, 40), Color.White));
+            Assert.True(Ui.Count(bmp, new Rectangle(202, 2, 96, 40), Color.White) > 10);
         }
     }
 }
