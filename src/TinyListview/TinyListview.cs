@@ -25,6 +25,7 @@ namespace solmeLio.TinyListview {
             var c = GetCell(row, col);
             if (c == null) return false;
             c.value = value;
+            Invalidate();
             return true;
         }
         public object GetValue(int row, int col) {
@@ -265,7 +266,7 @@ namespace solmeLio.TinyListview {
                 }
             } else if (this.ShowPage && !pagerectd.IsEmpty && pagerectd.Contains(mpos)) {
                 if (this.ShowDnButton) {
-                    Console.WriteLine("up button click");
+                    Console.WriteLine("down button click");
                     int di = this.DisplayIndex + this.MaxListCount;
                     // If a full page forward overshoots the item count, this backs up to the last
                     // full page. It is then clamped to 0 when there are fewer items than one page.
@@ -515,14 +516,17 @@ namespace solmeLio.TinyListview {
                     // ItemCount stay blank outside the designer.
                     if (DisplayIndex + row.idx < ItemCount) {
                         row.ValueIndex = DisplayIndex + row.idx;
+                        // The text comes from the item this slot shows, in the same column.
+                        var item = Rows[row.ValueIndex];
+                        var ic = item.cells[c.col];
                         string p = null;
-                        // The format string is looked up on the cell first, then the row, then the
-                        // column.
-                        if (p == null && c.FormatString != null) p = c.FormatString;
-                        if (p == null && row.FormatString != null) p = row.FormatString;
+                        // The format string is looked up on the item's cell first, then the item's
+                        // row, then the column.
+                        if (p == null && ic.FormatString != null) p = ic.FormatString;
+                        if (p == null && item.FormatString != null) p = item.FormatString;
                         if (p == null && Cols[c.col].FormatString != null) p = Cols[c.col].FormatString;
                         if (p != null) {
-                            var q = c.value;
+                            var q = ic.value;
                             if (q != null) {
                                 // The format is applied only when the value's runtime type is
                                 // exactly one of these numeric types. Anything else falls back to
@@ -547,7 +551,7 @@ namespace solmeLio.TinyListview {
                                     s = ((Decimal)q).ToString(p);
                                 } else s = q.ToString();
                             } else s = string.Empty;
-                        } else s = c.value?.ToString() ?? string.Empty;
+                        } else s = ic.value?.ToString() ?? string.Empty;
                     } else {
                         //빈행에는 디자인모드일 떄만 R#C# 표시
                         if (DesignMode) s = string.Format("R{0}C{1}", c.row, c.col);

@@ -44,7 +44,13 @@ namespace solmeLio.Tests
             valueCell.Inflate(-2, -2);
             Assert.True(Ui.Count(shown, new Rectangle(170, 2, 120, 20), Color.Black) > 20);
 
+            var form = new Form { ClientSize = list.Size };
+            form.Controls.Add(list);
+            form.Show();
+            int repaints = 0;
+            list.Invalidated += (s, e) => repaints++;
             list.SetValue(0, 2, "1.50");
+            Assert.Equal(1, repaints);
             Assert.True(Ui.Same(shown, Ui.Look(list), valueCell));
             list.SetValue(0, 2, "1.5");
             Assert.False(Ui.Same(shown, Ui.Look(list), valueCell));
@@ -97,10 +103,12 @@ namespace solmeLio.Tests
             Bitmap bmp = Ui.Look(list);
             Assert.False(Ui.Near(bmp.GetPixel(0, 0), Color.Red));
             Assert.True(Ui.Count(bmp, new Rectangle(0, 100, 2, 50), Color.Red) > 40);
+            Assert.True(Ui.Count(bmp, new Rectangle(298, 100, 2, 50), Color.Red) > 40);
+            Assert.True(Ui.Count(bmp, new Rectangle(100, 273, 50, 2), Color.Red) > 40);
         }
 
         [Fact]
-        public void Page_buttons_move_DisplayIndex_a_page_within_bounds()
+        public void Page_buttons_show_the_next_items_a_page_within_bounds()
         {
             var list = Listview();
             list.MaxListCount = 2;
@@ -110,7 +118,10 @@ namespace solmeLio.Tests
             list.AddRow(new object[] { 4, "four", 4.0 });
             list.AddRow(new object[] { 5, "five", 5.0 });
             Assert.True(list.ShowPage);
-            Ui.Look(list);
+            Bitmap first = Ui.Look(list);
+            // Slot 0 spans y 25 .. 150, slot 1 y 150 .. 275; the page buttons lie in slot 1's last
+            // column.
+            Rectangle slot0 = new Rectangle(2, 27, 296, 121), slot1 = new Rectangle(2, 152, 156, 121);
 
             // The up button's top is 108 px above the bottom, the down button is 53 px lower.
             Point up = new Point(300 - 30, 275 - 80), down = new Point(300 - 30, 275 - 30);
@@ -118,14 +129,24 @@ namespace solmeLio.Tests
             Assert.Equal(0, list.DisplayIndex);
             Press(list, down.X, down.Y);
             Assert.Equal(2, list.DisplayIndex);
+            Bitmap second = Ui.Look(list);
+            Assert.False(Ui.Same(first, second, slot0));
             Press(list, down.X, down.Y);
             Assert.Equal(4, list.DisplayIndex);
+            Assert.Equal(0, Ui.Count(Ui.Look(list), slot1, Color.Black, 100));
             Press(list, down.X, down.Y);
             Assert.Equal(4, list.DisplayIndex);
             Press(list, up.X, up.Y);
             Assert.Equal(2, list.DisplayIndex);
             Press(list, up.X, up.Y);
             Assert.Equal(0, list.DisplayIndex);
+            Assert.True(Ui.Same(first, Ui.Look(list), slot0));
+
+            // The second page's first slot shows item 2 as it would stand in slot 0.
+            list.SetValue(0, 0, 3);
+            list.SetValue(0, 1, "three");
+            list.SetValue(0, 2, 3.0);
+            Assert.True(Ui.Same(second, Ui.Look(list), slot0));
         }
     }
 }
