@@ -252,7 +252,7 @@ namespace solmeLio
                         {
                             var cell = row.Cells[colIndex];
                             cell.Rect = cellRect;
-                            cell.Draw(g, RowStyle, ColumnStyle);
+                            cell.Draw(g, RowStyle, col.Style);
                         }
                         else
                         {
@@ -396,7 +396,7 @@ namespace solmeLio
             /// <summary>
             /// The fill and text come from the first source that is set: the cell's own Style, then
             /// colstyle, then rowstyle, then white, black and the built-in font. ListView2.Draw
-            /// passes ColumnStyle as colstyle, so it wins over RowStyle.
+            /// passes the column's own Style as colstyle, so a styled column wins over RowStyle.
             /// </summary>
             public void Draw(Graphics g, ItemStyle rowstyle, ItemStyle colstyle)
             {

@@ -29,6 +29,8 @@ namespace solmeLio.Tests
         public void Grid_lays_out_pixel_and_percent_columns_and_paints_set_text_and_colours()
         {
             var grid = Grid();
+            grid.ColumnStyle = new ListView2.ItemStyle { BackColor = Color.Navy, ForeColor = Color.White };
+            grid.Columns[0].Style = new ListView2.ItemStyle { BackColor = Color.Yellow, ForeColor = Color.Black };
             grid.SetText(0, 0, "a");
             grid.SetText(1, 1, "WW");
             grid.SetColor(0, 1, new ListView2.ColorData { BackColor = Color.Red, BackColor2 = Color.Red, ForeColor = Color.White });
@@ -39,7 +41,12 @@ namespace solmeLio.Tests
             Assert.True(Ui.Near(bmp.GetPixel(105, 40), Color.Red));
             Assert.True(Ui.Near(bmp.GetPixel(295, 55), Color.Red));
             Assert.False(Ui.Near(bmp.GetPixel(305, 40), Color.Red));
-            Assert.True(Ui.Count(bmp, new Rectangle(101, 61, 198, 23), Color.Black) > 20);
+            Assert.True(Ui.Near(bmp.GetPixel(200, 5), Color.Navy));
+            Assert.True(Ui.Near(bmp.GetPixel(105, 70), Color.White));
+            Assert.True(Ui.Count(bmp, new Rectangle(101, 61, 198, 23), Color.Black, 100) > 20);
+            Assert.True(Ui.Near(bmp.GetPixel(5, 5), Color.Yellow));
+            Assert.True(Ui.Near(bmp.GetPixel(5, 40), Color.Yellow));
+            Assert.True(Ui.Near(bmp.GetPixel(5, 70), Color.White));
             Assert.Equal("a", grid.GetCell(0, 0).Text);
             Assert.Equal("WW", grid.GetCell(1, 1).Text);
         }
