@@ -442,7 +442,7 @@ namespace solmeLio
             set
             {
                 _scaleMin = value;
-                PropertyChanged?.Invoke("Color");
+                PropertyChanged?.Invoke("ScaleMin");
             }
         }
 

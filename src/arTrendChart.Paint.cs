@@ -354,7 +354,7 @@ namespace solmeLio
                         // lines.
                         ystep = (float)((y.ScaleMax - y.ScaleMin) / 5f);
                     }
-                    if (ystep >= y.ScaleMax)
+                    if (ystep >= y.ScaleMax - y.ScaleMin)
                     {
                         g.DrawString(string.Format("Display Step Error ({0:})", y.DisplayStep), this.Font, Brushes.Red, R_Chart.Left, R_Chart.Top);
                         continue;
@@ -373,7 +373,8 @@ namespace solmeLio
                         vpos_x = disrect.Left + (disrect.Width - size.Width) / 2f;
                         // Moving the label up by half its height centres it on its grid line.
                         gridypos -= size.Height / 2;
-                        g.DrawString(vy.ToString(y.Displayformat), this.FontYaxis, new SolidBrush(y.Color), vpos_x, (float)gridypos);
+                        using (SolidBrush b = new SolidBrush(y.Color))
+                        { g.DrawString(vy.ToString(y.Displayformat), this.FontYaxis, b, vpos_x, (float)gridypos); }
                     }
                     if (!string.IsNullOrEmpty(y.Sign))
                     {
@@ -433,11 +434,13 @@ namespace solmeLio
                         // No tick mark is drawn at the left edge. The label shows seconds from the
                         // start, padded to three digits, such as "065s".
                         if (i > 1)
-                            g.DrawLine(new Pen(this.GridColor, 1), x_pos, (float)R_Chart.Bottom - 5, x_pos, (float)R_Chart.Bottom + 5);
+                            using (Pen p = new Pen(this.GridColor, 1))
+                            { g.DrawLine(p, x_pos, (float)R_Chart.Bottom - 5, x_pos, (float)R_Chart.Bottom + 5); }
                         DateTime t = Time_Start.AddSeconds(i);
                         string tstr = i.ToString("000s");
                         SizeF tsize = g.MeasureString(tstr, FontXaxis);
-                        g.DrawString(tstr, FontXaxis, new SolidBrush(this.FontColorX), x_pos - tsize.Width / 2, R_Chart.Bottom + 12);
+                        using (SolidBrush b = new SolidBrush(this.FontColorX))
+                        { g.DrawString(tstr, FontXaxis, b, x_pos - tsize.Width / 2, R_Chart.Bottom + 12); }
                     }
 
                 }
@@ -490,7 +493,8 @@ namespace solmeLio
                     float vpos_x = GetXfromTime(data.Key, R_Chart);
                     float vpos_y = GetYFromVal((float)data.Value, R_Chart, yaxis);
                     if (y.PopintVisible)
-                        g.FillEllipse(new SolidBrush(y.Color), vpos_x - y.PointSize / 2, vpos_y - y.PointSize / 2, y.PointSize, y.PointSize);
+                        using (SolidBrush b = new SolidBrush(y.Color))
+                        { g.FillEllipse(b, vpos_x - y.PointSize / 2, vpos_y - y.PointSize / 2, y.PointSize, y.PointSize); }
                     dpoint.Add(new PointF(vpos_x, vpos_y));
                 }
                 ar.Set();
@@ -505,32 +509,38 @@ namespace solmeLio
         /// <summary>
         /// Each label is a vertical line running from halfway up the top padding to the chart
         /// bottom, with a box 10% larger than its text. Labels are drawn while holding the same
-        /// lock used by AddPoint.
+        /// lock used by AddPoint, which is released even when drawing a label throws.
         /// </summary>
         private void Draw_Label(Graphics g)
         {
             //#8
             ar.WaitOne();
-            int c_points = Labels.Count;
-            for (int yl = 0; yl < c_points; yl++)
+            try
             {
-                if (yl + 1 > Labels.Count)
-                    continue;
-                var y = Labels.ElementAt(yl);
-                float y_pos = R_Chart.Top - Padding.Top / 2.0f;
-                float x_pos = GetXfromTime(y.Key, R_Chart);
-
-                g.DrawLine(new Pen(y.Value.bColor), x_pos, y_pos, x_pos, R_Chart.Bottom);
-                using (Font f = new Font("consolas", this.LabelFontSize))
+                int c_points = Labels.Count;
+                for (int yl = 0; yl < c_points; yl++)
                 {
-                    SizeF tr = g.MeasureString(y.Value.Message, f);
-                    RectangleF r = new RectangleF(x_pos, y_pos, tr.Width * 1.1f, tr.Height * 1.1f);
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(180, y.Value.bColor)), r);
+                    if (yl + 1 > Labels.Count)
+                        continue;
+                    var y = Labels.ElementAt(yl);
+                    float y_pos = R_Chart.Top - Padding.Top / 2.0f;
+                    float x_pos = GetXfromTime(y.Key, R_Chart);
 
-                    g.DrawString(y.Value.Message, f, new SolidBrush(y.Value.fColor), r.X + 1, r.Top + 1);
+                    g.DrawLine(new Pen(y.Value.bColor), x_pos, y_pos, x_pos, R_Chart.Bottom);
+                    using (Font f = new Font("consolas", this.LabelFontSize))
+                    {
+                        SizeF tr = g.MeasureString(y.Value.Message, f);
+                        RectangleF r = new RectangleF(x_pos, y_pos, tr.Width * 1.1f, tr.Height * 1.1f);
+                        g.FillRectangle(new SolidBrush(Color.FromArgb(180, y.Value.bColor)), r);
+
+                        g.DrawString(y.Value.Message, f, new SolidBrush(y.Value.fColor), r.X + 1, r.Top + 1);
+                    }
                 }
             }
-            ar.Set();
+            finally
+            {
+                ar.Set();
+            }
         }
 
         void Draw_DebugMessage(Graphics g)

@@ -300,7 +300,7 @@ namespace solmeLio
 		{
 			double Val_Min = Yaxis[yaxisIndex].ScaleMin;
 			double Val_Max = Yaxis[yaxisIndex].ScaleMax;
-			return (Val_Max - Val_Min) * yPos / crect.Height;
+			return Val_Max - (Val_Max - Val_Min) * (yPos - crect.Top) / crect.Height;
 		}
 		/// <summary>
 		/// ScaleMin maps to the bottom of crect and ScaleMax to the top. With Top 30, Height 400, a

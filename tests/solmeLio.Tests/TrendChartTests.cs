@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -97,6 +99,29 @@ namespace solmeLio.Tests
             chart.AddLabel(t0, "start");
             Assert.Empty(chart.Xaxis[0].Data);
             Assert.Empty(chart.Labels);
+        }
+
+        [Fact]
+        public void A_label_that_fails_to_paint_leaves_AddPoint_free()
+        {
+            var chart = Chart();
+            chart.AddLabel(t0.AddSeconds(60), "L");
+            chart.LabelFontSize = 0;
+            Ui.Look(chart);
+            Assert.True(Task.Run(() => chart.AddPoint(t0.AddSeconds(120), 5, 0)).Wait(3000));
+        }
+
+        [Fact]
+        public void An_axis_below_zero_gets_its_grid_labels_and_reports_ScaleMin_by_name()
+        {
+            var chart = Chart();
+            var y = new ChartYaxis { ScaleMin = -100, ScaleMax = 0 };
+            var names = new List<string>();
+            y.PropertyChanged += name => names.Add(name);
+            y.ScaleMin = -50;
+            Assert.Equal(new[] { "ScaleMin" }, names);
+            chart.Yaxis = new[] { y };
+            Assert.True(Ui.Count(Ui.Look(chart), new Rectangle(0, 25, 50, 220), Color.Yellow, 60) > 20);
         }
 
         [Fact]
