@@ -277,18 +277,20 @@ namespace solmeLio
                 // example, with area height 190, header 35 and RowHeight 25, (190 - 35) / 25 = 6.2
                 // rounds up to 7 lines. RowHeight must not be zero here.
                 int lineCount = (int)Math.Ceiling((area.Height - headerHeight) / RowHeight);
+                Pen pen = new Pen(BorderColor);
                 for (int i = 0; i < lineCount; i++)
                 {
                     float y = area.Top + i * RowHeight + headerHeight;
-                    g.DrawLine(new Pen(BorderColor), area.Left, y, area.Right, y);
+                    g.DrawLine(pen, area.Left, y, area.Right, y);
                 }
                 // Vertical lines are drawn only when there are rows. Each one runs from the header
                 // top to the bottom of the area.
                 if (Rows != null && Rows.Length != 0)
                 {
                     foreach (var col in Columns)
-                        g.DrawLine(new Pen(BorderColor), col.Rect.Right, col.Rect.Top, col.Rect.Right, area.Bottom);
+                        g.DrawLine(pen, col.Rect.Right, col.Rect.Top, col.Rect.Right, area.Bottom);
                 }
+                pen.Dispose();
             }
         }
 
@@ -403,7 +405,7 @@ namespace solmeLio
                 Color backcolor = Color.White;
                 Color? backcolor2 = null;
                 Color forecolor = Color.Black;
-                Font font = new Font("맑은 고딕", 9.0f);
+                Font font = null;
                 if (Style != null)
                 {
                     forecolor = Style.ForeColor;
@@ -443,18 +445,24 @@ namespace solmeLio
                 }
                 else
                 {
-                    g.FillRectangle(new SolidBrush(backcolor), Rect);
+                    using (SolidBrush brush = new SolidBrush(backcolor))
+                    { g.FillRectangle(brush, Rect); }
                 }
 
+                // The built-in font is made only when no style gives one, and only it is disposed.
+                bool bMade = font == null;
+                if (bMade) font = new Font("맑은 고딕", 9.0f);
                 // Text has a public setter and can be null, so it is replaced with an empty string
                 // before drawing.
-                g.DrawString(
-                    Text ?? "",
-                    font,
-                    new SolidBrush(forecolor),
-                    Rect,
-                    new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center }
-                    );
+                using (SolidBrush brush = new SolidBrush(forecolor))
+                    g.DrawString(
+                        Text ?? "",
+                        font,
+                        brush,
+                        Rect,
+                        new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center }
+                        );
+                if (bMade) font.Dispose();
             }
         }
         public class Column
@@ -511,21 +519,23 @@ namespace solmeLio
                 // otherwise the fill is solid.
                 if (backcolor2 != null && backcolor2 != Color.Transparent)
                 {
-                    g.FillRectangle(new LinearGradientBrush(Rect, forecolor, backcolor2.Value, LinearGradientMode.Vertical),
-                        Rect.Left,
-                        Rect.Top,
-                        Rect.Width,
-                        Rect.Height
-                    );
+                    using (LinearGradientBrush brush = new LinearGradientBrush(Rect, forecolor, backcolor2.Value, LinearGradientMode.Vertical))
+                        g.FillRectangle(brush,
+                            Rect.Left,
+                            Rect.Top,
+                            Rect.Width,
+                            Rect.Height
+                        );
                 }
                 else
                 {
-                    g.FillRectangle(new SolidBrush(forecolor),
-                        Rect.Left,
-                        Rect.Top,
-                        Rect.Width,
-                        Rect.Height
-                    );
+                    using (SolidBrush brush = new SolidBrush(forecolor))
+                        g.FillRectangle(brush,
+                            Rect.Left,
+                            Rect.Top,
+                            Rect.Width,
+                            Rect.Height
+                        );
                 }
 
                 // Only a font created in this method is disposed. A font taken from a style
@@ -536,13 +546,14 @@ namespace solmeLio
                     bMade = true;
                     font = new System.Drawing.Font("맑은 고딕", 9.0f);
                 }
-                g.DrawString(
-                    Text,
-                    font,
-                    new SolidBrush(backcolor),
-                    Rect,
-                    new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center }
-                    );
+                using (SolidBrush brush = new SolidBrush(backcolor))
+                    g.DrawString(
+                        Text,
+                        font,
+                        brush,
+                        Rect,
+                        new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center }
+                        );
 
 
                 if (bMade) font.Dispose();
@@ -586,10 +597,9 @@ namespace solmeLio
             public void SetText(int colindex, string value)
             {
                 var cell = CheckArray(colindex);
-                // Cells created by CheckArray start with empty text, so Text is non-null on the
-                // first call. A null value never equals the current text, so it is stored as null;
-                // Cell.Draw shows that as empty.
-                if (false == cell.Text.Equals(value))
+                // A null value is stored as null, and Cell.Draw shows that as empty. The static
+                // Equals lets a later call replace a null Text.
+                if (false == string.Equals(cell.Text, value))
                 {
                     cell.Text = value;
                 }
@@ -897,7 +907,7 @@ namespace solmeLio
                     }
                 }
                 //couldn't find the column in the collection
-                return dataGridViewColumn;
+                return null;
             }
 
             /// <summary>
@@ -1345,7 +1355,7 @@ namespace solmeLio
                     }
                 }
                 //couldn't find the column in the collection
-                return dataGridViewColumn;
+                return null;
             }
 
             private void OnCollectionChanged(
@@ -1604,7 +1614,7 @@ namespace solmeLio
             {
                 get
                 {
-                    return this._items.Length;
+                    return this._items.Count;
                 }
             }
 
@@ -1612,7 +1622,7 @@ namespace solmeLio
 
             Row IList<Row>.this[int index] { get => ((IList<Row>)_items)[index]; set => ((IList<Row>)_items)[index] = value; }
 
-            protected Row[] _items { get; set; } = new Row[0];
+            protected List<Row> _items { get; set; } = new List<Row>();
 
             public RowsCollection(ListView2 lv2)
             {
@@ -1703,7 +1713,7 @@ namespace solmeLio
                 // returned unchanged.
                 if (editorService != null)
                 {
-                    solmeLio.Listview2.fValueInput fValueInput = new solmeLio.Listview2.fValueInput(value == null ? string.Empty : value.ToString());
+                    using (solmeLio.Listview2.fValueInput fValueInput = new solmeLio.Listview2.fValueInput(value == null ? string.Empty : value.ToString()))
                     // The edited text is returned only when the dialog ends with OK. Any other
                     // result keeps the old value.
                     if (fValueInput.ShowDialog() == DialogResult.OK)

@@ -43,7 +43,7 @@ namespace solmeLio.TinyListview {
             return Rows[row].cells[col];
         }
         /// <summary>
-        /// This compares the length of the row array, which MakeRect resizes to MaxListCount.
+        /// This compares the length of the row array, which MakeRect pads to MaxListCount.
         /// </summary>
         public bool ShowPage { get { return Rows.Count() > MaxListCount; } }
 
@@ -52,16 +52,17 @@ namespace solmeLio.TinyListview {
         /// </summary>
         public Column[] Cols { get { return _cols; } set { _cols = value; bremakerect = true; Invalidate(); } }
 
-        public Row[] Rows { get { return _rows; } set { _rows = value; } }
+        public Row[] Rows { get { return _rows; } set { _rows = value; bremakerect = true; } }
         /// <summary>
         /// The array grows by one element per call, and a row with idx -1 takes its position as
-        /// idx. Layout is not flagged for rebuild here.
+        /// idx. Layout is flagged for rebuild, so a row that lands in a slot is laid out.
         /// </summary>
         public void AddRow(Row row) {
             if (_rows == null) _rows = new Row[0];
             Array.Resize(ref _rows, _rows.Length + 1);
             if (row.idx == -1) row.idx = _rows.Length - 1;
             _rows[_rows.Length - 1] = row;
+            bremakerect = true;
             Invalidate();
         }
         public void AddRow(object[] values) {
@@ -145,8 +146,8 @@ namespace solmeLio.TinyListview {
         public int RowCount { get { if (_rows == null) return 0; return _rows.Length; } }
         RectangleF makerect = RectangleF.Empty;
         protected void MakeRect(RectangleF rect_list) {
-            // Layout is only rebuilt when the Cols setter has flagged it or the target rectangle
-            // changed. Setting Rows or calling AddRow does not flag it.
+            // Layout is only rebuilt when Cols, Rows or AddRow has flagged it or the target
+            // rectangle changed.
             if (!bremakerect)
                 if (makerect.Equals(rect_list)) return;
 
@@ -186,10 +187,10 @@ namespace solmeLio.TinyListview {
 
             #region 각줄 만들기
 
-            // Trims or pads the row array to exactly MaxListCount slots. Rows past that count are
-            // dropped here, and new slots start as null and are filled by the loop below. After
-            // this, RowCount and ItemCount equal MaxListCount.
-            if (RowCount != MaxListCount) Array.Resize(ref _rows, MaxListCount);//최대 표시되는 로우 만큼만 만든다.
+            // Pads the row array to at least MaxListCount slots. Rows past that count are kept as
+            // items for the later pages, and new slots start as null and are filled by the loop
+            // below.
+            if (RowCount < MaxListCount) Array.Resize(ref _rows, MaxListCount);//최대 표시되는 로우 만큼은 만든다.
 
             for (int r = 0; r < MaxListCount; r++) {
                 float rx, ry, rwidth;
@@ -363,7 +364,8 @@ namespace solmeLio.TinyListview {
                         Alignment = StringAlignment.Center
                     });
                 }
-                g.DrawRectangle(new Pen(this.BackColor, BorderSize), rect.Left, rect.Top, rect.Width - 1, rect.Height - 1);
+                using (Pen pen = new Pen(this.BackColor, BorderSize))
+                    g.DrawRectangle(pen, rect.Left, rect.Top, rect.Width - 1, rect.Height - 1);
             } else {
                 DrawBackground(g, rect);
                 DrawColumns(g);
@@ -427,29 +429,31 @@ namespace solmeLio.TinyListview {
         }
         #region Draw Lines
         public void DrawLines(Graphics g) {
+            Pen cellpen = new Pen(CellBorderColor);
             // With a header, a line separates it from the first row at that row's top edge.
             if (ShowColumnHeader) {
                 var row = Rows[0];
-                g.DrawLine(new Pen(CellBorderColor), row.rect.X, row.rect.Top, row.rect.Right, row.rect.Top);
+                g.DrawLine(cellpen, row.rect.X, row.rect.Top, row.rect.Right, row.rect.Top);
             }
             // Separators are drawn under every row but the last, so the outer border closes the
             // bottom.
             for (int i = 0; i < Rows.Length - 1; i++) {
                 var row = Rows[i];
                 if (row == null || row.rect.Height < 1) continue;
-                g.DrawLine(new Pen(CellBorderColor), row.rect.X, row.rect.Bottom, row.rect.Right, row.rect.Bottom);
+                g.DrawLine(cellpen, row.rect.X, row.rect.Bottom, row.rect.Right, row.rect.Bottom);
             }
             // The last column gets no separator, because its right edge is the outer border.
             for (int i = 0; i < Cols.Length - 1; i++) {
                 var col = Cols[i];
                 if (col == null || col.rect.Width < 1) continue;
-                g.DrawLine(new Pen(CellBorderColor), col.rect.Right, col.rect.Top, col.rect.Right, col.rect.Bottom);
+                g.DrawLine(cellpen, col.rect.Right, col.rect.Top, col.rect.Right, col.rect.Bottom);
             }
+            cellpen.Dispose();
             if (BorderRadius > 0) {
                 var rectPath = rect.GetRoundPath(BorderRadius);
-                g.DrawPath(new Pen(BorderColor, BorderSize), rectPath);
+                using (Pen pen = new Pen(BorderColor, BorderSize)) g.DrawPath(pen, rectPath);
             } else {
-                g.DrawRectangle(new Pen(BorderColor, BorderSize), rect.X, rect.Y, rect.Width, rect.Height);
+                using (Pen pen = new Pen(BorderColor, BorderSize)) g.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
             }
         }
         #endregion Draw Lines
@@ -458,7 +462,7 @@ namespace solmeLio.TinyListview {
         public void DrawRows(Graphics g) {
             if (DesignMode) {
                 // In the designer, Rows is replaced on every paint with MaxListCount sample rows
-                // labelled R{i}C{k}, and any rows set before are discarded.
+                // labelled R{i}C{k}, which are then laid out; any rows set before are discarded.
                 Rows = new Row[MaxListCount];
                 for (int i = 0; i < Rows.Length; i++) {
                     var rc = new List<cell>();
@@ -472,6 +476,7 @@ namespace solmeLio.TinyListview {
                     }
                     Rows[i] = new Row((Rows.Length), rc.ToArray());
                 }
+                MakeRect(rect);
             }
             foreach (var r in Rows)
                 DrawRow(g, r);
@@ -493,7 +498,8 @@ namespace solmeLio.TinyListview {
             foreach (var c in row.cells) {
                 if (c.BackColor != null)
                     if (c.BackColor != Color.Transparent)
-                        g.FillRectangle(new SolidBrush(c.BackColor.Value), c.rect);
+                        using (var b = new SolidBrush(c.BackColor.Value))
+                            g.FillRectangle(b, c.rect);
 
                 // The fore color falls back from cell, to row, to column, to the control's
                 // FGColor. FGColor is non-nullable, so fgc.Value always has a value.

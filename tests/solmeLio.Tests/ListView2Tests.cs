@@ -49,6 +49,10 @@ namespace solmeLio.Tests
             Assert.True(Ui.Near(bmp.GetPixel(5, 70), Color.White));
             Assert.Equal("a", grid.GetCell(0, 0).Text);
             Assert.Equal("WW", grid.GetCell(1, 1).Text);
+
+            grid.SetText(0, 0, null);
+            grid.SetText(0, 0, "b");
+            Assert.Equal("b", grid.GetCell(0, 0).Text);
         }
 
         [Fact]
@@ -75,6 +79,22 @@ namespace solmeLio.Tests
             Assert.Equal("", cell.Text);
             Assert.Same(cell, grid.Rows[0].Cells[3]);
             Assert.Null(grid.GetCell(2, 0));
+        }
+
+        [Fact]
+        public void RowsCollection_takes_added_inserted_and_removed_rows()
+        {
+            var rows = new ListView2.RowsCollection(Grid());
+            ListView2.Row a = new ListView2.Row(), b = new ListView2.Row();
+            rows.Add(a);
+            rows.Insert(0, b);
+            Assert.Equal(new[] { b, a }, rows);
+            Assert.True(rows.Remove(b));
+            rows.RemoveAt(0);
+            Assert.Equal(0, rows.Count);
+            rows.Add(a);
+            rows.Clear();
+            Assert.Empty(rows);
         }
 
         class EditorService : IServiceProvider, IWindowsFormsEditorService

@@ -147,6 +147,27 @@ namespace solmeLio.Tests
             list.SetValue(0, 1, "three");
             list.SetValue(0, 2, 3.0);
             Assert.True(Ui.Same(second, Ui.Look(list), slot0));
+
+            // Items added before the first paint stay, past the first page too.
+            var early = Listview();
+            early.MaxListCount = 1;
+            Ui.Look(early);
+            Assert.True(early.ShowPage);
+            Assert.Equal("two", early.GetValue(1, 1));
+        }
+
+        [Fact]
+        public void Rows_set_or_added_after_the_first_paint_are_laid_out_and_drawn()
+        {
+            var list = Listview();
+            Ui.Look(list);
+            list.Rows = new[] { new Row(new[] { new cell { value = "WW" }, new cell(), new cell() }) };
+            Assert.True(Ui.Count(Ui.Look(list), new Rectangle(2, 27, 56, 21), Color.Black, 100) > 10);
+
+            // Eleven slots of 250 / 11 px: the last one spans y 252 .. 275.
+            list.MaxListCount = 11;
+            list.AddRow(new object[] { "WW", "", "" });
+            Assert.True(Ui.Count(Ui.Look(list), new Rectangle(2, 254, 56, 19), Color.Black, 100) > 10);
         }
     }
 }
