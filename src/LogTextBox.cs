@@ -101,7 +101,7 @@ namespace solmeLio
             this.BackColor = Color.FromArgb(24, 24, 24);
             this.Font = new Font("Consolas", 9.0f, FontStyle.Regular);
 
-            tm = new Timer();
+            tm = new Timer(components);
             tm.Interval = 50;
             tm.Tick += tm_Tick;
             EnableDisplayTimer = true;

@@ -136,13 +136,15 @@ namespace solmeLio
 
         /// <summary>
         /// Only TextBox editors get CharacterCasing; combo, check and other editors return early.
-        /// Any exception is swallowed so showing the editor is not interrupted.
+        /// The grid can reuse its editing TextBox, so casing goes back to Normal before a listed
+        /// column sets Upper. Any exception is swallowed so showing the editor is not interrupted.
         /// </summary>
         private void arindv_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             try {
                 TextBox ctrlTextBox = e.Control as TextBox;
                 if (ctrlTextBox == null) return;
+                ctrlTextBox.CharacterCasing = CharacterCasing.Normal;
                 if (v_UpperFiled != null && v_UpperFiled.GetUpperBound(0) >= 0)
                 {
                     if (Array.IndexOf(v_UpperFiled, this.Columns[this.CurrentCell.ColumnIndex].HeaderText) >= 0)
@@ -156,9 +158,11 @@ namespace solmeLio
 
 
         /// <summary>
-        /// Shift+Delete removes the current row. Plain Delete blanks the cell unless
+        /// Shift+Delete removes the current row, unless there is none or it is the new-row
+        /// placeholder. Plain Delete blanks the cell unless
         /// A_DelCurrentCell is false or the cell is read-only. Ctrl+O exports a CSV without a
-        /// dialog, named with a 14-digit timestamp so each second gets its own file.
+        /// dialog into the user's Documents folder, named with a 14-digit timestamp so each second
+        /// gets its own file.
         /// </summary>
         private void arindv_KeyDown(object sender, KeyEventArgs e)
         {
@@ -176,7 +180,7 @@ namespace solmeLio
                     if (e.Shift)
                     {
                         // 그리드 현재바운드라인 삭제
-                        Rows.Remove(CurrentRow);
+                        if (CurrentRow != null && !CurrentRow.IsNewRow) Rows.Remove(CurrentRow);
                     }
                     else
                     {
@@ -191,7 +195,7 @@ namespace solmeLio
                 case Keys.O:
                     if (e.Control)
                     {
-                        ExportData("c:\\Export_" + DateTime.Now.ToString("yyyyMMddHHmmss")+ ".csv");
+                        ExportData(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Export_" + DateTime.Now.ToString("yyyyMMddHHmmss")+ ".csv"));
                     }
                     break;
             }
@@ -244,9 +248,9 @@ namespace solmeLio
                     index = Int16.Parse(lists[0]);
                     headertext = lists[1];
                     width = Int16.Parse(lists[2]);
-                    // A width is applied only while the header at that index still matches, so a
-                    // renamed or moved column keeps its current width.
-                    if (this.Columns[index].HeaderText == headertext) this.Columns[index].Width = width;
+                    // A width is applied only while the grid has that index and its header still
+                    // matches, so a renamed or moved column keeps its current width.
+                    if (index < this.Columns.Count && this.Columns[index].HeaderText == headertext) this.Columns[index].Width = width;
                 }
 
             }
@@ -329,7 +333,7 @@ namespace solmeLio
         /// opens. Hdr picks HDR=YES or NO, which decides whether row one becomes column names. Only
         /// the table at SheetIndex, counted in schema-table order, is read and named after the
         /// sheet. This returns null if opening or filling fails, and an empty DataSet if the schema
-        /// lists no tables.
+        /// lists no table at SheetIndex.
         /// </summary>
         public DataSet ImportExcel(string Filename, Int16 SheetIndex = 0, bool Hdr = false)
         {
@@ -367,7 +371,7 @@ namespace solmeLio
             dt = conn.GetOleDbSchemaTable(OleDb.OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
 
             DataTable ExpTable = new DataTable();
-            if (dt.Rows.Count > 0)
+            if (dt.Rows.Count > SheetIndex)
             {
                 SheetName = dt.Rows[SheetIndex]["table_name"].ToString();
                 Adapter = new OleDb.OleDbDataAdapter("select * from [" + SheetName + "]", conn);
@@ -404,7 +408,7 @@ namespace solmeLio
             CarlosAg.ExcelXmlWriter.WorksheetCell ocell = null;
 
             //익셀에서 처음 표시되는 시트를 지정합니다
-            book.ExcelWorkbook.ActiveSheetIndex = 1;
+            book.ExcelWorkbook.ActiveSheetIndex = 0;
 
             //문서등록자입니다.
             book.Properties.Author = "Example Author";
@@ -441,6 +445,7 @@ namespace solmeLio
                 irow.Cells.Add(dc.HeaderText);
             foreach (DataGridViewRow dr in Rows)
             {
+                if (dr.IsNewRow) continue;
                 irow = sheet.Table.Rows.Add();
                 for (int k = 0; k <= this.Columns.Count - 1; k++)
                 {
@@ -495,17 +500,19 @@ namespace solmeLio
             sntmp = "";
             foreach (DataGridViewRow r in Rows)
             {
+                if (r.IsNewRow) continue;
                 for (int i = 0; i <= Columns.Count - 1; i++)
                 {
                     string ssItem = r.Cells[i].FormattedValue.ToString();
                     // In a tab file, a tab inside a value becomes '_'. In a comma file, a value
-                    // containing a comma is wrapped in quotes, so a,b is written as "a,b".
+                    // containing a comma is wrapped in quotes, and its quotes are doubled, so a,b is
+                    // written as "a,b" and a,"b" as "a,""b""".
                     if (ssItem.Contains(Splitter))
                     {
                         // 같은 문자열일 경우 ,문자열을 대체
                         if (!(Splitter == ',')) ssItem = ssItem.Replace(Splitter, '_');
                         // comma일 경우 문자열을 따옴표로 둘러싼다
-                        else ssItem = "\"" + ssItem + "\"";
+                        else ssItem = "\"" + ssItem.Replace("\"", "\"\"") + "\"";
                     }
                     // Line breaks are stripped after quoting, so quoted values also stay on one
                     // line.

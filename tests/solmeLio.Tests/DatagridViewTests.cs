@@ -81,6 +81,12 @@ namespace solmeLio.Tests
             grid.Load_ColWidth(file);
             Assert.Equal(120, grid.Columns[0].Width);
             Assert.Equal(50, grid.Columns[1].Width);
+
+            // A line for a column the grid no longer has is passed over.
+            grid.Columns.RemoveAt(1);
+            grid.Columns[0].Width = 50;
+            grid.Load_ColWidth(file);
+            Assert.Equal(120, grid.Columns[0].Width);
         }
 
         [Fact]
@@ -115,6 +121,28 @@ namespace solmeLio.Tests
             Assert.Equal(3, grid.Rows.Count);
             Ui.Send(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete | Keys.Shift));
             Assert.Equal(new[] { "pen", "cup" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+
+            // The new-row placeholder, or no current row at all, is left as it is.
+            grid.AllowUserToAddRows = true;
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
+            Ui.Send(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete | Keys.Shift));
+            grid.CurrentCell = null;
+            Ui.Send(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete | Keys.Shift));
+            Assert.Equal(3, grid.Rows.Count);
+        }
+
+        [Fact]
+        public void Ctrl_O_exports_a_csv_into_the_documents_folder()
+        {
+            var grid = Grid();
+            string docs = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            string[] before = Directory.GetFiles(docs, "Export_*.csv");
+            Ui.Answer("OK");
+            Ui.Send(grid, "OnKeyDown", new KeyEventArgs(Keys.O | Keys.Control));
+            string file = Directory.GetFiles(docs, "Export_*.csv").Except(before).Single();
+            string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
+            Assert.Equal(new[] { ",Name,Code", ",pen,1.5" }, lines.Skip(3).Take(2));
         }
 
         [Fact]

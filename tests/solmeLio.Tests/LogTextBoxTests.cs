@@ -96,5 +96,13 @@ namespace solmeLio.Tests
             box.AddMsg("next");
             Assert.Equal(new[] { "next" }, box.Lines.Where(l => l != "").ToArray());
         }
+
+        [Fact]
+        public void Disposing_the_form_stops_the_display_timer()
+        {
+            var box = Box(true);
+            box.Parent.Dispose();
+            Assert.False(box.tm.Enabled);
+        }
     }
 }
