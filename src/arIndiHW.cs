@@ -234,16 +234,17 @@ namespace solmeLio
 
 
             // The body gradient runs from dark grey at the top to the on or off colour at the
-            // bottom.
+            // bottom. A control no taller than the title has no body to fill.
             Color color1 = backColor_Off;
             if (this.Value) color1 = BackColor_On;
 
-            using (LinearGradientBrush linearBrush = new LinearGradientBrush(Rect_Text, Color.FromArgb(64, 64, 64),
-                color1, LinearGradientMode.Vertical)
-                )
-            {
-                e.Graphics.FillRectangle(linearBrush, this.Rect_Text);
-            }
+            if (Rect_Text.Width > 0 && Rect_Text.Height > 0)
+                using (LinearGradientBrush linearBrush = new LinearGradientBrush(Rect_Text, Color.FromArgb(64, 64, 64),
+                    color1, LinearGradientMode.Vertical)
+                    )
+                {
+                    e.Graphics.FillRectangle(linearBrush, this.Rect_Text);
+                }
 
 
 
@@ -257,21 +258,22 @@ namespace solmeLio
                 // The default (0,0,1,1) draws only 1px right and bottom lines.
                 if (BorderSize.All > 0)
                 {
-                    e.Graphics.DrawRectangle(new Pen(c1, BorderSize.All),
+                    using (Pen pen = new Pen(c1, BorderSize.All))
+                        e.Graphics.DrawRectangle(pen,
                          0, 0, this.DisplayRectangle.Width - 1, this.DisplayRectangle.Height - 1);
                 }
                 else
                 {
-                    if (BorderSize.Left > 0) e.Graphics.DrawLine(new Pen(c1, BorderSize.Left),
+                    if (BorderSize.Left > 0) using (Pen pen = new Pen(c1, BorderSize.Left)) e.Graphics.DrawLine(pen,
                         0, 0, 0, this.DisplayRectangle.Height - 1);
 
-                    if (BorderSize.Right > 0) e.Graphics.DrawLine(new Pen(c1, BorderSize.Right), 
+                    if (BorderSize.Right > 0) using (Pen pen = new Pen(c1, BorderSize.Right)) e.Graphics.DrawLine(pen, 
                         this.DisplayRectangle.Width - 1, 0, this.DisplayRectangle.Width - 1, this.DisplayRectangle.Height - 1);
 
-                    if (BorderSize.Top > 0) e.Graphics.DrawLine(new Pen(c1, BorderSize.Top),
+                    if (BorderSize.Top > 0) using (Pen pen = new Pen(c1, BorderSize.Top)) e.Graphics.DrawLine(pen,
                         0, 0, this.DisplayRectangle.Width - 1, 0);
 
-                    if (BorderSize.Bottom > 0) e.Graphics.DrawLine(new Pen(c1, BorderSize.Bottom),
+                    if (BorderSize.Bottom > 0) using (Pen pen = new Pen(c1, BorderSize.Bottom)) e.Graphics.DrawLine(pen,
                         0,this.DisplayRectangle.Height - 1, this.DisplayRectangle.Width - 1,this.DisplayRectangle.Height - 1);
                 }
             }
@@ -286,9 +288,11 @@ namespace solmeLio
                 Color c4 = Color.Moccasin;
 
                 //그림자를 표시합니다
-                e.Graphics.DrawString(Title, Font_Title, new SolidBrush(Color.FromArgb(20, 20, 20)), new PointF(tPosF.X + 1, tPosF.Y + 1));
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(20, 20, 20)))
+                    e.Graphics.DrawString(Title, Font_Title, brush, new PointF(tPosF.X + 1, tPosF.Y + 1));
 
-                e.Graphics.DrawString(Title, Font_Title, new SolidBrush(c4), new PointF(tPosF.X, tPosF.Y));
+                using (SolidBrush brush = new SolidBrush(c4))
+                    e.Graphics.DrawString(Title, Font_Title, brush, new PointF(tPosF.X, tPosF.Y));
 
 
             }
@@ -314,8 +318,10 @@ namespace solmeLio
 
                 Color c3 = this.ForeColor;
 
-                e.Graphics.DrawString(st1, this.Font, new SolidBrush(Color.FromArgb(20, 20,20)), new PointF(tPosF.X+ 1, tPosF.Y + 1));
-                e.Graphics.DrawString(st1, this.Font, new SolidBrush(c3), new PointF(tPosF.X, tPosF.Y));
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(20, 20,20)))
+                    e.Graphics.DrawString(st1, this.Font, brush, new PointF(tPosF.X+ 1, tPosF.Y + 1));
+                using (SolidBrush brush = new SolidBrush(c3))
+                    e.Graphics.DrawString(st1, this.Font, brush, new PointF(tPosF.X, tPosF.Y));
             }
 
             #endregion

@@ -217,19 +217,22 @@ namespace solmeLio
                         p1 = new Point(r1.Left, r1.Bottom);
                         p2 = new Point(r1.Right, r1.Bottom);
                     }
-                    // LinearGradientBrush rejects a rectangle with zero width or height. This
-                    // branch has no size guard, unlike the single-gradient branch.
-                    using (LinearGradientBrush brush = new LinearGradientBrush(r1, BackColor, BackColor2, GradientMode))
-                    {
-                        e.Graphics.FillRectangle(brush, r1);
-                    }
-                    using (LinearGradientBrush brush = new LinearGradientBrush(r2, BackColor2, BackColor, GradientMode))
-                    {
-                        e.Graphics.FillRectangle(brush, r2);
-                    }
+                    // LinearGradientBrush rejects a rectangle with zero width or height, so an
+                    // empty half, as at a size of 1 pixel, is skipped.
+                    if (r1.Width > 0 && r1.Height > 0)
+                        using (LinearGradientBrush brush = new LinearGradientBrush(r1, BackColor, BackColor2, GradientMode))
+                        {
+                            e.Graphics.FillRectangle(brush, r1);
+                        }
+                    if (r2.Width > 0 && r2.Height > 0)
+                        using (LinearGradientBrush brush = new LinearGradientBrush(r2, BackColor2, BackColor, GradientMode))
+                        {
+                            e.Graphics.FillRectangle(brush, r2);
+                        }
                     // Paints the seam between the halves in BackColor2, so the join shows the
                     // shared colour.
-                    e.Graphics.DrawLine(new Pen(BackColor2), p1, p2);
+                    using (Pen pen = new Pen(BackColor2))
+                        e.Graphics.DrawLine(pen, p1, p2);
                 }
                 else
                 {
@@ -259,18 +262,23 @@ namespace solmeLio
                     // Width - 1 and Height - 1 keep the right and bottom edges inside the client
                     // area. The pen is centred on the path, so wider borders lose their outer half
                     // to clipping.
-                    e.Graphics.DrawRectangle(new Pen(BorderColor, BorderSize.All), 0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+                    using (Pen pen = new Pen(BorderColor, BorderSize.All))
+                        e.Graphics.DrawRectangle(pen, 0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
                 }
                 else
                 {
                     if (BorderSize.Left > 0)
-                        e.Graphics.DrawLine(new Pen(BorderColor, BorderSize.Left), 0, 0, 0, ClientRectangle.Height - 1);
+                        using (Pen pen = new Pen(BorderColor, BorderSize.Left))
+                            e.Graphics.DrawLine(pen, 0, 0, 0, ClientRectangle.Height - 1);
                     if (BorderSize.Right > 0)
-                        e.Graphics.DrawLine(new Pen(BorderColor, BorderSize.Right), ClientRectangle.Width - 1, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+                        using (Pen pen = new Pen(BorderColor, BorderSize.Right))
+                            e.Graphics.DrawLine(pen, ClientRectangle.Width - 1, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
                     if (BorderSize.Top > 0)
-                        e.Graphics.DrawLine(new Pen(BorderColor, BorderSize.Top), 0, 0, ClientRectangle.Width - 1, 0);
+                        using (Pen pen = new Pen(BorderColor, BorderSize.Top))
+                            e.Graphics.DrawLine(pen, 0, 0, ClientRectangle.Width - 1, 0);
                     if (BorderSize.Bottom > 0)
-                        e.Graphics.DrawLine(new Pen(BorderColor, BorderSize.Bottom), 0, ClientRectangle.Height - 1, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+                        using (Pen pen = new Pen(BorderColor, BorderSize.Bottom))
+                            e.Graphics.DrawLine(pen, 0, ClientRectangle.Height - 1, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
                 }
             }
             //---------------
@@ -350,10 +358,12 @@ namespace solmeLio
                 }
                 //------
                 if (TextShadow == true && Enabled == true)
-                    e.Graphics.DrawString(Text, Font, new SolidBrush(ShadowColor), new System.Drawing.PointF(lx + 1, ly + 1));
+                    using (SolidBrush brush = new SolidBrush(ShadowColor))
+                        e.Graphics.DrawString(Text, Font, brush, new System.Drawing.PointF(lx + 1, ly + 1));
                 // Drawn after the optional shadow, which is offset by 1 px and only shown while
                 // Enabled, so the text sits on top of it.
-                e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), new System.Drawing.PointF(lx, ly));
+                using (SolidBrush brush = new SolidBrush(ForeColor))
+                    e.Graphics.DrawString(Text, Font, brush, new System.Drawing.PointF(lx, ly));
             }
             //---------------
         }

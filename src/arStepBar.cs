@@ -361,19 +361,24 @@ namespace solmeLio
                             backrectpoint2 = new Point(rclient.Right, rclient.Bottom);
                         }
 
-                        using (LinearGradientBrush brback = new LinearGradientBrush(rclient, BackColor, BackColor2, GradientMode))
-                        {
-                            e.Graphics.FillRectangle(brback, rclient);
-                        }
+                        // A half with no width or height, as at a size of 1 pixel, is skipped,
+                        // because LinearGradientBrush rejects an empty rectangle.
+                        if (rclient.Width > 0 && rclient.Height > 0)
+                            using (LinearGradientBrush brback = new LinearGradientBrush(rclient, BackColor, BackColor2, GradientMode))
+                            {
+                                e.Graphics.FillRectangle(brback, rclient);
+                            }
 
-                        using (LinearGradientBrush brback = new LinearGradientBrush(rclient2, BackColor2, BackColor, GradientMode))
-                        {
-                            e.Graphics.FillRectangle(brback, rclient2);
-                        }
+                        if (rclient2.Width > 0 && rclient2.Height > 0)
+                            using (LinearGradientBrush brback = new LinearGradientBrush(rclient2, BackColor2, BackColor, GradientMode))
+                            {
+                                e.Graphics.FillRectangle(brback, rclient2);
+                            }
 
                         // The seam is redrawn in the shared middle color, BackColor2, where the
                         // two fills meet.
-                        e.Graphics.DrawLine(new Pen(BackColor2), backrectpoint, backrectpoint2);
+                        using (Pen pen = new Pen(BackColor2))
+                            e.Graphics.DrawLine(pen, backrectpoint, backrectpoint2);
                     }
                     else
                     {
@@ -442,17 +447,17 @@ namespace solmeLio
                     // without the Name check used for the background and border.
                     if (cc == Color.Transparent)
                     {
-                        e.Graphics.FillRectangle(new SolidBrush(bc), fr);
+                        using (SolidBrush brush = new SolidBrush(bc))
+                            e.Graphics.FillRectangle(brush, fr);
                     }
                     else
                     {
                         // Both brushes span the whole box, but each fills only one half. The top
                         // half blends from bc toward the midpoint and the bottom half back to bc,
                         // so cc itself is never fully reached. Example: box height 48 gives fr1 =
-                        // 24 and fr2 = 48 - 24 - 2 = 22, leaving the bottom 2 px of the box
-                        // unfilled.
+                        // 24 and fr2 = 48 - 24 = 24, down to the bottom of the box.
                         RectangleF fr1 = new RectangleF(fr.X, fr.Y, fr.Width, fr.Height / 2);
-                        RectangleF fr2 = new RectangleF(fr.X, fr1.Bottom, fr.Width, fr.Height - fr1.Height - 2);
+                        RectangleF fr2 = new RectangleF(fr.X, fr1.Bottom, fr.Width, fr.Height - fr1.Height);
                         using (LinearGradientBrush brlg = new LinearGradientBrush(fr, bc, cc, LinearGradientMode.Vertical))
                         {
                             e.Graphics.FillRectangle(brlg, fr1);
@@ -468,14 +473,17 @@ namespace solmeLio
                     if (sf == null) sf = this.Font;
                     // Step titles are centered in their box and always use the control's
                     // ForeColor. Per-step styling covers only font, colors and border.
-                    e.Graphics.DrawString(step.Title, sf, new SolidBrush(this.ForeColor), fr, new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
+                    using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                    using (StringFormat format = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+                        e.Graphics.DrawString(step.Title, sf, brush, fr, format);
 
                     // A step border is drawn only with a positive width and a non-Transparent
                     // color. It is drawn over the fill and title.
                     if (step.BorderSize > 0 &&
                         step.BorderColor != Color.Transparent)
                     {
-                        e.Graphics.DrawRectangle(new Pen(step.BorderColor, step.BorderSize), fr.Left, fr.Top, fr.Width, fr.Height);
+                        using (Pen pen = new Pen(step.BorderColor, step.BorderSize))
+                            e.Graphics.DrawRectangle(pen, fr.Left, fr.Top, fr.Width, fr.Height);
                     }
                 }
             }
@@ -486,14 +494,15 @@ namespace solmeLio
                 // 보더 그림.
                 if (BorderSize.All > 0)
                 {
-                    e.Graphics.DrawRectangle(new Pen(bordercolorvar, BorderSize.All), 0, 0, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+                    using (Pen pen = new Pen(bordercolorvar, BorderSize.All))
+                        e.Graphics.DrawRectangle(pen, 0, 0, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
                 }
                 else
                 {
-                    if (BorderSize.Left > 0) e.Graphics.DrawLine(new Pen(bordercolorvar, BorderSize.Left),0, 0, 0, DisplayRectangle.Height - 1);
-                    if (BorderSize.Right > 0) e.Graphics.DrawLine(new Pen(bordercolorvar, BorderSize.Right), DisplayRectangle.Width - 1, 0, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
-                    if (BorderSize.Top > 0) e.Graphics.DrawLine(new Pen(bordercolorvar, BorderSize.Top),0,0,DisplayRectangle.Width - 1, 0);
-                    if (BorderSize.Bottom > 0) e.Graphics.DrawLine(new Pen(bordercolorvar, BorderSize.Bottom),0, DisplayRectangle.Height - 1, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+                    if (BorderSize.Left > 0) using (Pen pen = new Pen(bordercolorvar, BorderSize.Left)) e.Graphics.DrawLine(pen,0, 0, 0, DisplayRectangle.Height - 1);
+                    if (BorderSize.Right > 0) using (Pen pen = new Pen(bordercolorvar, BorderSize.Right)) e.Graphics.DrawLine(pen, DisplayRectangle.Width - 1, 0, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+                    if (BorderSize.Top > 0) using (Pen pen = new Pen(bordercolorvar, BorderSize.Top)) e.Graphics.DrawLine(pen,0,0,DisplayRectangle.Width - 1, 0);
+                    if (BorderSize.Bottom > 0) using (Pen pen = new Pen(bordercolorvar, BorderSize.Bottom)) e.Graphics.DrawLine(pen,0, DisplayRectangle.Height - 1, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
                 }
             }
 
@@ -502,7 +511,8 @@ namespace solmeLio
             {
                 SizeF sdsize = new SizeF(0f, 0f);
                 PointF sdpoint = GetTextPosition(e.Graphics, Sign, SignFont, ClientRectangle, SignAlign, out sdsize);
-                e.Graphics.DrawString(Sign, SignFont, new SolidBrush(SignColor), sdpoint.X, sdpoint.Y);
+                using (SolidBrush brush = new SolidBrush(SignColor))
+                    e.Graphics.DrawString(Sign, SignFont, brush, sdpoint.X, sdpoint.Y);
                 // Whatever SignAlign is, the text area is narrowed by the sign's measured width on
                 // the right. Example: width 150 with a 30 px sign leaves 120 px for Text
                 // alignment.
@@ -520,9 +530,11 @@ namespace solmeLio
                 if (isMouseDown) textcolor = MouseDownColor;
                 // shadow
                 if (TextShadow && Enabled)
-                    e.Graphics.DrawString(Text, Font, new SolidBrush(ShadowColor), new PointF(textpoint.X + 1, textpoint.Y + 1));
+                    using (SolidBrush brush = new SolidBrush(ShadowColor))
+                        e.Graphics.DrawString(Text, Font, brush, new PointF(textpoint.X + 1, textpoint.Y + 1));
                 // 기본 Text
-                e.Graphics.DrawString(Text, Font, new SolidBrush(textcolor), new PointF(textpoint.X, textpoint.Y));
+                using (SolidBrush brush = new SolidBrush(textcolor))
+                    e.Graphics.DrawString(Text, Font, brush, new PointF(textpoint.X, textpoint.Y));
             }
         }
 

@@ -28,6 +28,10 @@ namespace solmeLio.Tests
             hw.Enabled = false;
             hw.PerformClick();
             Assert.Equal(1, clicks);
+
+            // No room is left for the body under the title; the title still paints.
+            var title = new arIndiHW { Size = new Size(150, 20), Title = "", Text = "" };
+            Assert.True(Ui.Near(Ui.Look(title).GetPixel(5, 15), Color.Gray, 40));
         }
 
         [Fact]
@@ -98,6 +102,10 @@ namespace solmeLio.Tests
             Bitmap bmp = Ui.Look(panel);
             Assert.True(bmp.GetPixel(2, 50).B > 200);
             Assert.True(bmp.GetPixel(97, 50).R > 200);
+
+            // One pixel high, the repeated gradient has no first half, only the second.
+            var thin = new arPanel { Size = new Size(100, 1), BackColor = Color.Blue, BackColor2 = Color.Red, ShowBorder = false };
+            Assert.True(Ui.Look(thin).GetPixel(50, 0).R > 200);
         }
 
         [Fact]

@@ -179,6 +179,10 @@ namespace solmeLio.Tests
             Assert.True(Ui.Count(bmp, new Rectangle(2, 2, 96, 40), Color.White) > 10);
             Assert.True(Ui.Count(bmp, new Rectangle(102, 2, 96, 40), Color.White) > 10);
             Assert.True(Ui.Count(bmp, new Rectangle(202, 2, 96, 40), Color.White) > 10);
+
+            // One pixel high, the repeated background has no first half, only the second.
+            var thin = new arStepBar { Size = new Size(100, 1), BorderColor = Color.Transparent, BackColor = Color.Blue, BackColor2 = Color.Red, GradientRepeatBG = true, GradientMode = LinearGradientMode.Vertical };
+            Assert.True(Ui.Look(thin).GetPixel(50, 0).R > 200);
         }
     }
 }
