@@ -497,21 +497,21 @@ namespace solmeLio
             public ListView2 DataGridViewInternal { get; set; }
             public void Draw(Graphics g, ItemStyle style = null)
             {
-                Color backcolor = Color.White,
-                    forecolor = Color.Black;
+                Color forecolor = Color.White,
+                    backcolor = Color.Black;
                 Color? backcolor2 = null;
                 Font font = null;
                 if (Style != null)
                 {
-                    backcolor = Style.ForeColor;
-                    forecolor = Style.BackColor;
+                    forecolor = Style.ForeColor;
+                    backcolor = Style.BackColor;
                     font = Style.Font;
                     backcolor2 = Style.BackColor2;
                 }
                 else if (style != null)
                 {
-                    backcolor = style.ForeColor;
-                    forecolor = style.BackColor;
+                    forecolor = style.ForeColor;
+                    backcolor = style.BackColor;
                     backcolor2 = style.BackColor2;
                     font = style.Font;
                 }
@@ -519,7 +519,7 @@ namespace solmeLio
                 // otherwise the fill is solid.
                 if (backcolor2 != null && backcolor2 != Color.Transparent)
                 {
-                    using (LinearGradientBrush brush = new LinearGradientBrush(Rect, forecolor, backcolor2.Value, LinearGradientMode.Vertical))
+                    using (LinearGradientBrush brush = new LinearGradientBrush(Rect, backcolor, backcolor2.Value, LinearGradientMode.Vertical))
                         g.FillRectangle(brush,
                             Rect.Left,
                             Rect.Top,
@@ -529,7 +529,7 @@ namespace solmeLio
                 }
                 else
                 {
-                    using (SolidBrush brush = new SolidBrush(forecolor))
+                    using (SolidBrush brush = new SolidBrush(backcolor))
                         g.FillRectangle(brush,
                             Rect.Left,
                             Rect.Top,
@@ -546,7 +546,7 @@ namespace solmeLio
                     bMade = true;
                     font = new System.Drawing.Font("맑은 고딕", 9.0f);
                 }
-                using (SolidBrush brush = new SolidBrush(backcolor))
+                using (SolidBrush brush = new SolidBrush(forecolor))
                     g.DrawString(
                         Text,
                         font,
@@ -646,13 +646,13 @@ namespace solmeLio
                     Array.Copy(this.Cells, temp, this.Cells.Length);
                     this.Cells = temp;
                 }
-                var task = this.Cells[colindex];
-                if (task == null)
+                var cell = this.Cells[colindex];
+                if (cell == null)
                 {
-                    task = new Cell();
-                    this.Cells[colindex] = task;
+                    cell = new Cell();
+                    this.Cells[colindex] = cell;
                 }
-                return task;
+                return cell;
             }
             public RectangleF Rect { get; set; }
             public Cell[] Cells { get; set; }
@@ -1604,7 +1604,7 @@ namespace solmeLio
             }
         }
         /// <summary>
-        /// This wraps a plain Row array; Count is always the array length.
+        /// This wraps a list of rows; Count is the number of rows in it.
         /// </summary>
         public class RowsCollection : IList<Row>, ICollection<Row>, IEnumerable<Row>, System.Collections.IEnumerable
         {
@@ -1620,7 +1620,7 @@ namespace solmeLio
 
             public bool IsReadOnly => ((ICollection<Row>)_items).IsReadOnly;
 
-            Row IList<Row>.this[int index] { get => ((IList<Row>)_items)[index]; set => ((IList<Row>)_items)[index] = value; }
+            Row IList<Row>.this[int index] { get => _items[index]; set => _items[index] = value; }
 
             protected List<Row> _items { get; set; } = new List<Row>();
 
@@ -1638,47 +1638,47 @@ namespace solmeLio
 
             public int IndexOf(Row item)
             {
-                return ((IList<Row>)_items).IndexOf(item);
+                return _items.IndexOf(item);
             }
 
             public void Insert(int index, Row item)
             {
-                ((IList<Row>)_items).Insert(index, item);
+                _items.Insert(index, item);
             }
 
             public void RemoveAt(int index)
             {
-                ((IList<Row>)_items).RemoveAt(index);
+                _items.RemoveAt(index);
             }
 
             public void Add(Row item)
             {
-                ((ICollection<Row>)_items).Add(item);
+                _items.Add(item);
             }
 
             public void Clear()
             {
-                ((ICollection<Row>)_items).Clear();
+                _items.Clear();
             }
 
             public bool Contains(Row item)
             {
-                return ((ICollection<Row>)_items).Contains(item);
+                return _items.Contains(item);
             }
 
             public void CopyTo(Row[] array, int arrayIndex)
             {
-                ((ICollection<Row>)_items).CopyTo(array, arrayIndex);
+                _items.CopyTo(array, arrayIndex);
             }
 
             public bool Remove(Row item)
             {
-                return ((ICollection<Row>)_items).Remove(item);
+                return _items.Remove(item);
             }
 
             IEnumerator<Row> IEnumerable<Row>.GetEnumerator()
             {
-                return ((IEnumerable<Row>)_items).GetEnumerator();
+                return _items.GetEnumerator();
             }
 
             public System.Collections.IEnumerator GetEnumerator()
