@@ -180,7 +180,7 @@ namespace solmeLio
         }
 
         PointF GetTextPosition(Graphics g, Size ItemSize, Rectangle DispRect, ContentAlignment align, Padding Padding)
-        { return this.GetTextPosition(g, new SizeF((float)ItemSize.Width, (float)ItemSize.Height), DispRect, align, Padding); }
+        { return this.GetTextPosition(g, new SizeF(ItemSize.Width, ItemSize.Height), DispRect, align, Padding); }
 
         /// <summary>
         /// Returns the top-left corner for an item of ItemSize inside DispRect. For MiddleCenter,
@@ -193,19 +193,19 @@ namespace solmeLio
             float x = 0, y = 0;
             if (align == ContentAlignment.MiddleCenter)
             {
-                x = ((float)DispRect.Width - ItemSize.Width) / 2f + Padding.Left - Padding.Right;
-                y = ((float)DispRect.Height - ItemSize.Height) / 2f + Padding.Top - Padding.Bottom;
+                x = (DispRect.Width - ItemSize.Width) / 2f + Padding.Left - Padding.Right;
+                y = (DispRect.Height - ItemSize.Height) / 2f + Padding.Top - Padding.Bottom;
 
             }
             else if (align == ContentAlignment.MiddleLeft)
             {
                 x = Padding.Left;
-                y = ((float)DispRect.Height - ItemSize.Height) / 2f;
+                y = (DispRect.Height - ItemSize.Height) / 2f;
             }
             else if (align == ContentAlignment.MiddleRight)
             {
                 x = DispRect.Width - ItemSize.Width - Padding.Right;
-                y = ((float)DispRect.Height - ItemSize.Height) / 2f;
+                y = (DispRect.Height - ItemSize.Height) / 2f;
             }
             else if (align == ContentAlignment.BottomLeft)
             {
@@ -219,7 +219,7 @@ namespace solmeLio
             }
             else if (align == ContentAlignment.BottomCenter)
             {
-                x = (float)(DispRect.Width - ItemSize.Width) / 2.00f;
+                x = (DispRect.Width - ItemSize.Width) / 2.00f;
                 y = DispRect.Height - ItemSize.Height - Padding.Bottom;
             }
             else if (align == ContentAlignment.TopLeft)
@@ -234,7 +234,7 @@ namespace solmeLio
             }
             else if (align == ContentAlignment.TopCenter)
             {
-                x = ((float)DispRect.Width - ItemSize.Width) / 2f;
+                x = (DispRect.Width - ItemSize.Width) / 2f;
                 y = 0 + Padding.Top;
             }
 
@@ -345,14 +345,14 @@ namespace solmeLio
                         vpos_x = R_Chart.Right + vr_width * y.Width;
 
                     SizeF size = new SizeF(10, 10);
-                    Rectangle disrect = new Rectangle((int)vpos_x, (int)R_Chart.Y, (int)y.Width, (int)R_Chart.Height);
+                    Rectangle disrect = new Rectangle((int)vpos_x, (int)R_Chart.Y, y.Width, (int)R_Chart.Height);
 
                     float ystep = y.DisplayStep;
                     if (ystep <= 0)
                     {
                         // The default is five intervals, so 0..100 gets a step of 20 and six
                         // lines.
-                        ystep = (float)((y.ScaleMax - y.ScaleMin) / 5f);
+                        ystep = (y.ScaleMax - y.ScaleMin) / 5f;
                     }
                     if (ystep >= y.ScaleMax - y.ScaleMin)
                     {
@@ -367,14 +367,14 @@ namespace solmeLio
                         {
                             P.DashStyle = Yaxis[i].DashStyle;
                             if (y.DrawLine)
-                                g.DrawLine(P, R_Chart.Left, (float)gridypos, R_Chart.Right, (float)gridypos);
+                                g.DrawLine(P, R_Chart.Left, gridypos, R_Chart.Right, gridypos);
                         }
                         size = g.MeasureString(vy.ToString(y.Displayformat), this.FontYaxis);
                         vpos_x = disrect.Left + (disrect.Width - size.Width) / 2f;
                         // Moving the label up by half its height centres it on its grid line.
                         gridypos -= size.Height / 2;
                         using (SolidBrush b = new SolidBrush(y.Color))
-                        { g.DrawString(vy.ToString(y.Displayformat), this.FontYaxis, b, vpos_x, (float)gridypos); }
+                        { g.DrawString(vy.ToString(y.Displayformat), this.FontYaxis, b, vpos_x, gridypos); }
                     }
                     if (!string.IsNullOrEmpty(y.Sign))
                     {
@@ -423,7 +423,7 @@ namespace solmeLio
                     if (yl_width < 5)
                         yl_width = 5;
 
-                    int step = (int)((float)yl_width / 5.0f) + 1;
+                    int step = (int)(yl_width / 5.0f) + 1;
                     yl_width = step * 5;
                 }
                 if (ts.TotalSeconds >= 1)
@@ -435,7 +435,7 @@ namespace solmeLio
                         // start, padded to three digits, such as "065s".
                         if (i > 1)
                             using (Pen p = new Pen(this.GridColor, 1))
-                            { g.DrawLine(p, x_pos, (float)R_Chart.Bottom - 5, x_pos, (float)R_Chart.Bottom + 5); }
+                            { g.DrawLine(p, x_pos, R_Chart.Bottom - 5, x_pos, R_Chart.Bottom + 5); }
                         DateTime t = Time_Start.AddSeconds(i);
                         string tstr = i.ToString("000s");
                         SizeF tsize = g.MeasureString(tstr, FontXaxis);
@@ -491,7 +491,7 @@ namespace solmeLio
                     if (data.Key < Time_Start)
                         continue;
                     float vpos_x = GetXfromTime(data.Key, R_Chart);
-                    float vpos_y = GetYFromVal((float)data.Value, R_Chart, yaxis);
+                    float vpos_y = GetYFromVal(data.Value, R_Chart, yaxis);
                     if (y.PopintVisible)
                         using (SolidBrush b = new SolidBrush(y.Color))
                         { g.FillEllipse(b, vpos_x - y.PointSize / 2, vpos_y - y.PointSize / 2, y.PointSize, y.PointSize); }
@@ -610,12 +610,12 @@ namespace solmeLio
                         float y = ClientRectangle.Top;
                         if (Title.TextAlign == ContentAlignment.TopCenter)
                         {
-                            x = (float)(ClientRectangle.Width - size.Width) / 2.0f;
+                            x = (ClientRectangle.Width - size.Width) / 2.0f;
                             y = ClientRectangle.Top;
                         }
                         else if (Title.TextAlign == ContentAlignment.TopRight)
                         {
-                            x = (float)ClientRectangle.Right - size.Width;
+                            x = ClientRectangle.Right - size.Width;
                             y = ClientRectangle.Top;
 
                         }
@@ -626,7 +626,7 @@ namespace solmeLio
                         }
                         else if (Title.TextAlign == ContentAlignment.BottomCenter)
                         {
-                            x = ClientRectangle.Left + ((float)(ClientRectangle.Width - size.Width) / 2f);
+                            x = ClientRectangle.Left + ((ClientRectangle.Width - size.Width) / 2f);
                             y = ClientRectangle.Bottom - size.Height;
                         }
                         else if (Title.TextAlign == ContentAlignment.BottomRight)

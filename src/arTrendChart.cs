@@ -246,12 +246,8 @@ namespace solmeLio
 					// The matching labels are copied to a list first, so Labels is not changed
 					// while the query still reads it.
 					var q_over = Labels.Where(x => x.Key < Time_Start).ToList();
-					int QCount = q_over.Count();
-					for (int i = 0; i < QCount; i++)
-					{
-						var dvalue = q_over.ElementAt(i);
+					foreach (var dvalue in q_over)
 						Labels.Remove(dvalue.Key);
-					}
 					ar.Set();
 
 				}
