@@ -420,7 +420,7 @@ namespace solmeLio
             deftStyle.Font.FontName = "맑은 고딕";
             deftStyle.Font.Size = 14;
             deftStyle.Font.Bold = true;
-            deftStyle.Alignment.Horizontal = CarlosAg.ExcelXmlWriter.StyleHorizontalAlignment.Center; ;
+            deftStyle.Alignment.Horizontal = CarlosAg.ExcelXmlWriter.StyleHorizontalAlignment.Center;
             deftStyle.Interior.Color = "blue";
             deftStyle.Interior.Pattern = CarlosAg.ExcelXmlWriter.StyleInteriorPattern.DiagCross ;
 
@@ -453,8 +453,7 @@ namespace solmeLio
                     // FormattedValue, so exported text matches what the grid shows, display
                     // formats included.
                     string sz = dr.Cells[k].FormattedValue.ToString();
-                    bool bol =  Double.TryParse(sz, out dd);
-                    if (bol)
+                    if (Double.TryParse(sz, out dd))
                         ocell = new CarlosAg.ExcelXmlWriter.WorksheetCell(sz, CarlosAg.ExcelXmlWriter.DataType.Number, "Default");
                     else
                         ocell = new CarlosAg.ExcelXmlWriter.WorksheetCell(sz, "Default");

@@ -284,44 +284,40 @@ namespace solmeLio
             {
                 SizeF szF;
                 PointF tPosF = GetTextPosition(e.Graphics, this.Title, Font_Title, Rect_Title, ContentAlignment.MiddleCenter, out szF);
-                
-                Color c4 = Color.Moccasin;
 
                 //그림자를 표시합니다
                 using (SolidBrush brush = new SolidBrush(Color.FromArgb(20, 20, 20)))
                     e.Graphics.DrawString(Title, Font_Title, brush, new PointF(tPosF.X + 1, tPosF.Y + 1));
 
-                using (SolidBrush brush = new SolidBrush(c4))
+                using (SolidBrush brush = new SolidBrush(Color.Moccasin))
                     e.Graphics.DrawString(Title, Font_Title, brush, new PointF(tPosF.X, tPosF.Y));
 
 
             }
 
 
-            string st1 = this.Text;
+            string text = this.Text;
             // A non-empty Text always wins. msg {"A","B"} is shown only when Text is "", as
             // "A\r\nB".
             if (this.msg!=null && this.Text == "")
             {
                 foreach (string ss in this.msg)
                 {
-                    if (st1 == "") st1 += ss;
+                    if (text == "") text += ss;
                     else
-                        st1 = st1 + "\r\n" + ss;
+                        text = text + "\r\n" + ss;
                 }
             }else
-                st1 = this.Text;
-            if (TextVisible && !string.IsNullOrEmpty(st1))
+                text = this.Text;
+            if (TextVisible && !string.IsNullOrEmpty(text))
             {
                 SizeF szF;
-                PointF tPosF = GetTextPosition(e.Graphics, st1, this.Font, Rect_Text, TextAlign, out szF);
-
-                Color c3 = this.ForeColor;
+                PointF tPosF = GetTextPosition(e.Graphics, text, this.Font, Rect_Text, TextAlign, out szF);
 
                 using (SolidBrush brush = new SolidBrush(Color.FromArgb(20, 20,20)))
-                    e.Graphics.DrawString(st1, this.Font, brush, new PointF(tPosF.X+ 1, tPosF.Y + 1));
-                using (SolidBrush brush = new SolidBrush(c3))
-                    e.Graphics.DrawString(st1, this.Font, brush, new PointF(tPosF.X, tPosF.Y));
+                    e.Graphics.DrawString(text, this.Font, brush, new PointF(tPosF.X+ 1, tPosF.Y + 1));
+                using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                    e.Graphics.DrawString(text, this.Font, brush, new PointF(tPosF.X, tPosF.Y));
             }
 
             #endregion
