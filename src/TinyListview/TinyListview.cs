@@ -163,7 +163,7 @@ namespace solmeLio.TinyListview {
                 rheight = (rect_list.Height - ColumnHeaderHeight) / (MaxListCount * 1.0f);
                 ytop = ColumnHeaderHeight;
             } else {
-                rheight = (rect_list.Height) / (MaxListCount * 1.0f); ;
+                rheight = (rect_list.Height) / (MaxListCount * 1.0f);
                 ytop = 0;
             }
 

@@ -4,16 +4,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using solmeLio.TinyListview;
 using Xunit;
-using List = solmeLio.TinyListview.TinyListview;
+using TinyList = solmeLio.TinyListview.TinyListview;
 
 namespace solmeLio.Tests
 {
     public class TinyListviewTests
     {
         // 300x275 with a 25 px header and 10 slots: slot r spans y 25 + 25r .. 50 + 25r.
-        static List Listview()
+        static TinyList Listview()
         {
-            var list = new List
+            var list = new TinyList
             {
                 Size = new Size(300, 275),
                 Cols = new[]
@@ -28,7 +28,7 @@ namespace solmeLio.Tests
             return list;
         }
 
-        static void Press(List list, int x, int y)
+        static void Press(TinyList list, int x, int y)
         {
             Ui.Send(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         }
